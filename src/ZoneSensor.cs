@@ -1,5 +1,8 @@
 using UnityEngine;
 
+public delegate void ZoneEnterHandler(Collider other, Vector3 position);
+public delegate void ZoneExitHandler(Collider other, Vector3 position);
+
 public class ZoneSensor : MonoBehaviour
 {	
     public event ZoneEnterHandler ZoneEntered;
