@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests
+{
+	[Fact]
+	public void ClockShowsMinutesAndSecondsAndCountsDown()
+	{
+		Level level = new(125);
+		level.Run(1);
+		Assert.Equal("2:05", level.ClockText.text);
+		level.Run(61);
+		Assert.Equal("1:04", level.ClockText.text);
+	}
+
+	private static string Prompts(int seconds)
+	{
+		Level level = new(seconds);
+		string seen = "";
+		while (level.ClockText.text != "0:00")
+		{
+			string shown = level.NotificationText.text;
+			level.Run(1);
+			if (level.NotificationText.text != shown)
+			{
+				seen += level.ClockText.text + " " + Array.IndexOf(GameManager.Notification.friendsPrompts, level.NotificationText.text) + ",";
+			}
+		}
+		return seen;
+	}
+
+	[Fact]
+	public void FriendsPromptsFireAtTheirFractionsAndOnlyTheFirstOfATie()
+	{
+		Assert.Equal("0:29 0,0:22 1,0:14 2,0:07 3,", Prompts(45));
+		Assert.Equal("0:02 0,0:01 2,0:00 3,", Prompts(3));
+	}
+
+	[Fact]
+	public void ClockFlashesWhenPassingThirtyOnly()
+	{
+		AudioSource music = AudioController.GetCurrentMusic().audio;
+		music.pitch = 1;
+		Level level = new(30);
+		level.Run(5);
+		Assert.Equal((1f, 1f), (music.pitch, level.ClockText.color.g));
+		level = new Level(31);
+		level.Run(2.5f);
+		Assert.Equal(1.15f, music.pitch);
+		Assert.True(level.ClockText.color.g < 1 && GameManager.Timer.transform.localScale.x > 1);
+	}
+
+	[Fact]
+	public void TimeOutStopsAtZeroLogsTheFailureAndKillsTheCharacter()
+	{
+		StringWriter log = new();
+		Console.SetOut(log);
+		GameManager.DrinksCollected = 3;
+		Level level = new(2);
+		level.Run(5);
+		Assert.Equal("0:00", level.ClockText.text);
+		Assert.Contains("Level Fail, Level 1, Clock Ran Out, 0, [1, 3], [2, 1.984375]", log.ToString());
+		Assert.True(GameManager.MainCharacter.isDead);
+	}
+
+	[Fact]
+	public void StopClockHoldsTheTime()
+	{
+		Level level = new(120);
+		level.Run(3);
+		GameManager.Timer.StopClock();
+		level.Run(3);
+		Assert.Equal("1:58", level.ClockText.text);
+	}
+
+	[Fact]
+	public void SensorsShowAndHideTheSectionForLayer14BehindThem()
+	{
+		Level level = new(120);
+		Engine.Frame(Level.Step);
+		Assert.False(level.Animation.gameObject.active);
+		level.Move(10);
+		Assert.True(level.Animation.gameObject.active && level.Animation.playing);
+		level.Animation.playing = false;
+		string seen = "";
+		foreach (float dx in new[] { 1.5f, 8, 2, -2, -2 })
+		{
+			level.Move(dx);
+			seen += level.Container.active ? 1 : 0;
+		}
+		Assert.Equal("00101", seen);
+		Assert.False(level.Animation.playing);
+		level.Character.layer = 0;
+		level.Move(2);
+		level.Character.layer = 14;
+		level.Character.transform.position.z = 1;
+		level.Move(2);
+		level.Move(-2);
+		Assert.True(level.Container.active);
+	}
+
+	[Fact]
+	public void DrinkIsClippedWhileItFalls()
+	{
+		Level level = new(120);
+		level.Run(2);
+		Assert.Equal(1, level.Drink.clipBottomLeft.y);
+		Assert.InRange(level.Drink.transform.position.y, -342, -335);
+	}
+}
