@@ -19,7 +19,7 @@ public class LevelTests
 	{
 		Level level = new(seconds);
 		string seen = "";
-		while (level.ClockText.text != "0:00")
+		for (int i = 0; i <= seconds; i++)
 		{
 			string shown = level.NotificationText.text;
 			level.Run(1);
@@ -85,20 +85,15 @@ public class LevelTests
 		Assert.True(level.Animation.gameObject.active && level.Animation.playing);
 		level.Animation.playing = false;
 		string seen = "";
-		foreach (float dx in new[] { 1.5f, 8, 2, -2, -2 })
+		foreach ((float dx, int layer, int z) in new (float, int, int)[] { (1.5f, 14, 1), (8, 0, 0), (2, 14, 0), (-2, 14, 0), (2, 0, 0), (-2, 14, 0), (2, 14, 1), (-2, 14, 0), (2, 14, 0), (-11.5f, 14, 0), (1.5f, 14, 0) })
 		{
+			level.Character.layer = layer;
+			level.Character.transform.position.z = z;
 			level.Move(dx);
 			seen += level.Container.active ? 1 : 0;
 		}
-		Assert.Equal("00101", seen);
+		Assert.Equal("11100000110", seen);
 		Assert.False(level.Animation.playing);
-		level.Character.layer = 0;
-		level.Move(2);
-		level.Character.layer = 14;
-		level.Character.transform.position.z = 1;
-		level.Move(2);
-		level.Move(-2);
-		Assert.True(level.Container.active);
 	}
 
 	[Fact]
