@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 
-// Does the engine's part: lays out a level, runs its frames and sends the trigger messages physics would.
+// Does the engine's part: lays out a level, runs its frames and sends physics' trigger messages.
 public class Level
 {
 	public const float Step = 1 / 64f;
@@ -20,11 +20,11 @@ public class Level
 		GameObject notification = new("Notification");
 		NotificationText = notification.AddComponent<tk2dTextMesh>();
 		notification.AddComponent<NotificationManager>();
-		Character = new GameObject("Character") { layer = 14 };
+		Character = new("Character") { layer = 14 };
 		Character.AddComponent<Collider>();
 		Character.AddComponent<ProgressMarker>();
 		Character.AddComponent<CharacterManager>();
-		Section = new GameObject("Section");
+		Section = new("Section");
 		Container = Child("Container", Section, 0);
 		GameObject sprite = Child("Sprite", Container, 0);
 		Animation = sprite.AddComponent<tk2dAnimatedSprite>();
@@ -41,7 +41,7 @@ public class Level
 	{
 		GameObject child = new(name);
 		child.transform.SetParent(parent.transform);
-		child.transform.position = new Vector3(x, 0, 1);
+		child.transform.position = new(x, 0, 1);
 		return child;
 	}
 

@@ -40,7 +40,9 @@ public class TimerManager : MonoBehaviour
 	{
 		// Cancelling the repeat stops clockTime from going below zero after the failure.
 		CancelInvoke("SetTime");
+		StopAllCoroutines();
 		Go.killAllTweensWithTarget(timerText);
+		Go.killAllTweensWithTarget(thisTransform);
 	}
 	#endregion
 

@@ -1,4 +1,4 @@
-// Stand-in for the audio toolkit, a sound device: the level's music is an object with an AudioSource, and nothing sounds.
+// Stand-in for the audio toolkit, a sound device: nothing sounds.
 using UnityEngine;
 
 public class AudioObject : MonoBehaviour { }

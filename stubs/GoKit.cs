@@ -1,4 +1,4 @@
-// A small working replacement for GoKit's tweens: a Color or Vector3 field of a target moves frame by frame.
+// A small working replacement for GoKit's tweens.
 using System;
 using System.Collections;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the members the scripts call, and Engine.Frame in place of its player loop.
+// Stand-in for the Unity engine; Engine.Frame is its player loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -16,8 +16,8 @@ public struct Vector3(float x, float y, float z)
 {
 	public float x = x, y = y, z = z;
 
-	public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
-	public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
+	public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
+	public static Vector3 operator /(Vector3 a, float d) => new(a.x / d, a.y / d, a.z / d);
 }
 
 public struct Color(float r, float g, float b, float a)
@@ -125,7 +125,7 @@ public class Component
 
 public class Transform : Component
 {
-	public Vector3 position, localScale = new Vector3(1, 1, 1);
+	public Vector3 position, localScale = new(1, 1, 1);
 	internal List<Transform> children = new();
 
 	public void SetParent(Transform parent) => parent.children.Add(this);
@@ -151,6 +151,7 @@ public class MonoBehaviour : Component
 		if (routine.MoveNext()) { routines.Add(routine); }
 	}
 
+	public void StopAllCoroutines() => routines.Clear();
 	public void InvokeRepeating(string methodName, float time, float repeatRate) => invokes[methodName] = (Time.time + time, repeatRate);
 	public void CancelInvoke(string methodName) => invokes.Remove(methodName);
 

@@ -9,7 +9,7 @@ public class tk2dClippedSprite : Component
 public class tk2dTextMesh : Component
 {
 	public string text;
-	public Color color = new Color(1, 1, 1, 1);
+	public Color color = new(1, 1, 1, 1);
 
 	public void Commit() { }
 }

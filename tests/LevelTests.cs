@@ -46,10 +46,14 @@ public class LevelTests
 		Level level = new(30);
 		level.Run(5);
 		Assert.Equal((1f, 1f), (music.pitch, level.ClockText.color.g));
-		level = new Level(31);
+		level = new(31);
 		level.Run(2.5f);
 		Assert.Equal(1.15f, music.pitch);
 		Assert.True(level.ClockText.color.g < 1 && GameManager.Timer.transform.localScale.x > 1);
+		level.Run(29);
+		Vector3 scale = GameManager.Timer.transform.localScale;
+		level.Run(1);
+		Assert.Equal(scale, GameManager.Timer.transform.localScale);
 	}
 
 	[Fact]
