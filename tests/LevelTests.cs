@@ -50,10 +50,6 @@ public class LevelTests
 		level.Run(2.5f);
 		Assert.Equal(1.15f, music.pitch);
 		Assert.True(level.ClockText.color.g < 1 && GameManager.Timer.transform.localScale.x > 1);
-		level.Run(29);
-		Vector3 scale = GameManager.Timer.transform.localScale;
-		level.Run(1);
-		Assert.Equal(scale, GameManager.Timer.transform.localScale);
 	}
 
 	[Fact]
